@@ -1,0 +1,4 @@
+namespace BendShape
+{
+    public enum CSelectionMode { SelectedRow = 0, SameCADIndex, SameRadius };
+}
