@@ -635,8 +635,9 @@ namespace BendData
                     }
                     else
                     {
-                        // DivideByLen is applied to a copy, so the figure is left unchanged.
-                        double new_length = c2.TotalLen - length_from_start;
+                        // DivideByLen is applied to a copy, so the figure is left unchanged. It
+                        // measures from the previous point, as in New_FromCutLength.
+                        double new_length = c2.Length_CAD - (c2.TotalLen - length_from_start);
                         CCurveSegment src = new CCurveSegment(c2);
                         src.DivideByLen(new_length, c1);
                         pos = src.EndPos;
