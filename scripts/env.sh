@@ -7,7 +7,8 @@ command -v mono >/dev/null || need="$need mono-devel"
 command -v xvfb-run >/dev/null || need="$need xvfb"
 command -v xauth >/dev/null || need="$need xauth"
 command -v gcc >/dev/null || need="$need gcc"
-python3 -c 'import pyftpdlib' 2>/dev/null || need="$need python3-pyftpdlib"
+fc-list 2>/dev/null | grep -qi ipa || need="$need fonts-ipafont-gothic"
+/usr/bin/python3 -c 'import pyftpdlib' 2>/dev/null || need="$need python3-pyftpdlib"
 if [ -n "$need" ]; then
   $SUDO apt-get update -q && DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -q $need || exit 1
 fi

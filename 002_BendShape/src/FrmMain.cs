@@ -90,6 +90,9 @@ namespace BendShape
         #region フォーム初期化
         public FrmMain()
         {
+            // Unityヘルパー初期化 (フォームの自動スケーリングで PanelUnity_Resize が呼ばれるので先に作る)
+            UnityHelper = new CUnityHelper();
+
             InitializeComponent();
 
             // 一時フォルダの生成
@@ -99,9 +102,6 @@ namespace BendShape
 
             // プロジェクト初期化
             Project = new CBendProject();
-
-            // Unityヘルパー初期化
-            UnityHelper = new CUnityHelper();
 
             // 既存のBendShape.exe を終了
             UnityApp_Terminate();

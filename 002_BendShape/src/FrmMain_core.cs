@@ -199,8 +199,8 @@ namespace BendShape
                     NeedGenerateGCode = true;
                     CEditSelectedData data = dlg.Data;
 
-                    // NoSelection edits exactly the rows that are selected.
-                    if (data.SelectionMode == CSelectionMode.NoSelection)
+                    // SelectedRow edits exactly the rows that are selected.
+                    if (data.SelectionMode == CSelectionMode.SelectedRow)
                     {
                         // 選択された部分を修正          
                         for (int row = 0; row < GVFigure.Rows.Count; row++)
@@ -551,8 +551,8 @@ namespace BendShape
                 GVFigure_SetCurrentCell(GVF_COL_FIX_RADIUS, startIdx);
 
                 // Keeps two rows above the selection in view. For example, startIdx 10 scrolls so
-                // that row 8 is at the top.
-                GVFigure.FirstDisplayedScrollingRowIndex = Math.Max(1, startIdx - 2);
+                // that row 8 is at the top; the lowest row index is 0.
+                GVFigure.FirstDisplayedScrollingRowIndex = Math.Max(0, startIdx - 2);
 
                 // Stops repainting while many rows are selected one at a time. EndControlUpdate
                 // must follow.
@@ -1300,8 +1300,9 @@ namespace BendShape
                 }
                 SV_PrintDebug("cmd=" + cmd);
                 SV_PrintDebug("param=" + param);
-                // The response is only written to the log here.
+                // The response goes back to the viewer under the request's id.
                 SV_Command(cmd, param, out response, out isErrorRetry);
+                ShMemServer.SetAns(id, response);
 
                 SV_PrintDebug(" Process:response= " + response
                     + ": isError=" + isErrorRetry.ToString());
@@ -1521,8 +1522,8 @@ namespace BendShape
 
                 if (isViewForward)
                 {
-                    // F6 moves the block forward and F5 moves it back.
-                    GVFigure_MoveSelection(e.KeyCode == Keys.F6);
+                    // F5 moves the block forward and F6 moves it back.
+                    GVFigure_MoveSelection(e.KeyCode == Keys.F5);
                     e.Handled = true;
                     return;
                 }
@@ -1671,7 +1672,7 @@ namespace BendShape
                 {
                     // scriptを実行
                     int rc = Functions.WinSCP_Bat_Exec(sscr);
-                    // -99999 means the batch file is missing, and 100 is the only code treated as
+                    // -99999 means the batch file is missing; exit code 0 (as WinSCP gives) is
                     // success.
                     if (rc == -99999)
                     {
@@ -1679,7 +1680,7 @@ namespace BendShape
                             "Gコードの転送",
                             MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     }
-                    else if (rc != 100)
+                    else if (rc != 0)
                     {
                         MessageBox.Show("転送失敗しました(WinSCP)。 rc=" + rc.ToString() + Environment.NewLine +
                                         "NCの状態、ケーブルなどをチェックしてください。" + Environment.NewLine,

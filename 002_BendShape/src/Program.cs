@@ -15,6 +15,8 @@ namespace BendShape
             // The form is only created when the OS check passes; otherwise Main returns and the
             // program ends.
             if (CheckExecOS()) {
+                // 初回起動時にアプリのレジストリキーを既定値で作成（既存のキーはそのまま）
+                BendData.CBendRegistry.AppRegistry_SetDefault();
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
                 Application.Run(new FrmMain());
