@@ -19,5 +19,7 @@ BendShape)
   mkdir -p ~/BendShape/Config ~/BendShape/Data ~/BendShape/Doc
   cp -n "$ROOT/002_BendShape/Doc/"*.pdf ~/BendShape/Doc/
   cd "$ROOT/002_BendShape/bin/Debug/net48" && on_display mono BendShape.exe "${args[@]}" ;;
+MaterialEdit)
+  cd "$ROOT/005_MaterialEdit/bin/Debug/net48" && on_display mono MaterialEdit.exe "${args[@]}" ;;
 *) echo "unknown program: $prog"; exit 2 ;;
 esac

@@ -137,6 +137,15 @@ namespace BendShape.Tests
             return t;
         }
 
+        /// <summary>Closes the next message box and returns its text.</summary>
+        internal static string CloseMessageBox(Action action)
+        {
+            string text = null;
+            using (AnswerDialog<Form>(f => { text = Priv.Get<string>(f, "msgbox_text"); f.Close(); }))
+                action();
+            return text;
+        }
+
         [Fact]
         public void EditSelected_AppliesTargetOrAdditionToSameCadRows()
         {

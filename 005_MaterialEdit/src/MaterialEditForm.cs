@@ -32,9 +32,8 @@ namespace MaterialEdit
 
 			// コマンドライン引数
 			string[] args = System.Environment.GetCommandLineArgs();
-			// args[0] is the program path; a file opens only when at least two arguments follow
-			// it.
-			if (args.Length > 2)
+			// args[0] is the program path; the file to open is args[1].
+			if (args.Length > 1)
 			{
 				string filename = args[1];
 				LoadFromFile(filename);
@@ -172,7 +171,8 @@ namespace MaterialEdit
 			{
 				for (int c = col; c < col + col_count; c++)
 				{
-					ws.Cells[r, c].Data = "";
+					// 空のセルは null: 保存時(GridToTable)は null のセルを読み飛ばす
+					ws.Cells[r, c].Data = null;
 				}
 			}
 		}
