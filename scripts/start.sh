@@ -21,5 +21,7 @@ BendShape)
   cd "$ROOT/002_BendShape/bin/Debug/net48" && on_display mono BendShape.exe "${args[@]}" ;;
 MaterialEdit)
   cd "$ROOT/005_MaterialEdit/bin/Debug/net48" && on_display mono MaterialEdit.exe "${args[@]}" ;;
+Viewer)
+  cd "$ROOT/002_BendShape/bin/Debug/net48/Graphics" && mono UniBendDraw.exe "${args[@]}" ;;
 *) echo "unknown program: $prog"; exit 2 ;;
 esac

@@ -1,6 +1,7 @@
 using UnityEngine;
 using BendData;
 using MathNet.Spatial.Euclidean;
+using Quaternion = UnityEngine.Quaternion;
 using Microsoft.Win32;
 
 public class ClickDraw : MonoBehaviour

@@ -6,7 +6,7 @@ using IPC_SharedMem;
 
 public class IPC_Client : MonoBehaviour {
 
-    private List<string> DisplayStrings;
+    private List<string> DisplayStrings = new List<string>();
     private string StrBuff = "";
 
     private IPC_ShMemClient ipcClient = null;
@@ -31,8 +31,6 @@ public class IPC_Client : MonoBehaviour {
         }
         var cadPlane = GameObject.Find("CADPlane");
         ClickDrawScript = cadPlane.GetComponent<ClickDraw>();
-        // Print needs this list, so Print works only after Start has run.
-        DisplayStrings = new List<string>();
         StartClient();
     }
 
@@ -80,7 +78,7 @@ public class IPC_Client : MonoBehaviour {
         {
             string resCmdStr = null;
             int resCmdID = 0;
-            ipcClient.GetAns(ref resCmdID, ref resCmdStr);
+            ipcClient.GetAns(out resCmdID, out resCmdStr);
             string s = "ANS: id=" + resCmdID.ToString() + " str=" + resCmdStr + " ";
             Print(s);
         }

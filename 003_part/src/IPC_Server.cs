@@ -83,7 +83,7 @@ public class IPC_Server : MonoBehaviour {
 
             string recvCmdStr = null;
             int recvCmdID = 0;
-            ipcServer.GetReq(ref recvCmdID, ref recvCmdStr);
+            ipcServer.GetReq(out recvCmdID, out recvCmdStr);
             ReceiveResponse(recvCmdStr, ref response, ref isAck);
 
             ipcServer.SetAns(recvCmdID, response);
