@@ -9,6 +9,7 @@ public class IPC_Server : MonoBehaviour {
     private string StrBuff = "";
 
     private IPC_ShMemServer ipcServer = null;
+    private bool isQuit = false;
 
     GameObject cadPlane;
     private ClickDraw ClickDrawScript;
@@ -87,6 +88,11 @@ public class IPC_Server : MonoBehaviour {
             ReceiveResponse(recvCmdStr, ref response, ref isAck);
 
             ipcServer.SetAns(recvCmdID, response);
+            if (isQuit)
+            {
+                ipcServer.Dispose();
+                ipcServer = null;
+            }
 
             s = "<< END >> ";
             Print(s);
@@ -154,11 +160,8 @@ public class IPC_Server : MonoBehaviour {
         else if (cmd == "QUIT")
         {
             Print(">> Quit-->TaskStop() :" + param);
-            if (ipcServer != null)
-            {
-                ipcServer.Dispose();
-                ipcServer = null;
-            }
+            // The server is closed in Update once QUIT has been answered.
+            isQuit = true;
         }
 
         // Every command, including an unknown or empty one, is answered "ACK:<cmd>:OK".
