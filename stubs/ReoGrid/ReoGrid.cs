@@ -45,8 +45,8 @@ namespace unvell.ReoGrid
 
         public string Name { get { return name ?? owner.Name; } set { name = value; } }
         public int RowCount { get { return View.RowCount; } }
-        public ColumnHeader[] ColumnHeaders { get { return View.Columns.Cast<DataGridViewColumn>().Select(c => new ColumnHeader(c)).ToArray(); } }
-        public RowHeader[] RowHeaders { get { return View.Rows.Cast<DataGridViewRow>().Select(r => new RowHeader(r)).ToArray(); } }
+        public Headers<ColumnHeader> ColumnHeaders { get { return new Headers<ColumnHeader>(i => new ColumnHeader(View.Columns[i])); } }
+        public Headers<RowHeader> RowHeaders { get { return new Headers<RowHeader>(i => new RowHeader(View.Rows[i])); } }
         public CellAccessor Cells { get { return new CellAccessor(View); } }
 
         public void Resize(int rows, int cols)
@@ -106,6 +106,14 @@ namespace unvell.ReoGrid
         public bool EndEdit(EndEditReason reason)
         {
             return reason == EndEditReason.NormalFinish ? View.EndEdit() : View.CancelEdit();
+        }
+
+        /// <summary>Header of one column or row, made when it is indexed.</summary>
+        public class Headers<T>
+        {
+            readonly Func<int, T> header;
+            internal Headers(Func<int, T> header) { this.header = header; }
+            public T this[int i] { get { return header(i); } }
         }
 
         public class ColumnHeader
