@@ -3,7 +3,7 @@
 source "$(dirname "$0")/env.sh"
 prog="$1"; shift
 [ -n "$prog" ] || { echo "usage: $0 BendShape|MaterialEdit [file]|Viewer|Rhino document.txt"; exit 2; }
-[ -e "$ROOT/002_BendShape/bin/Debug/net48/BendShape.exe" ] || dotnet build "$ROOT/BendShape.sln" -v q || exit 1
+[ -e "$ROOT/002_BendShape/bin/Debug/net48/BendShape.exe" ] && [ -e "$ROOT/stubs/RhinoCommon/Host/bin/Debug/net48/RhinoHost.exe" ] || dotnet build "$ROOT/BendShape.sln" -v q || exit 1
 args=(); for a in "$@"; do [ -e "$a" ] && a="$(realpath "$a")"; args+=("$a"); done
 case "$prog" in
 BendShape)
@@ -23,5 +23,8 @@ MaterialEdit)
   cd "$ROOT/005_MaterialEdit/bin/Debug/net48" && on_display mono MaterialEdit.exe "${args[@]}" ;;
 Viewer)
   cd "$ROOT/002_BendShape/bin/Debug/net48/Graphics" && mono UniBendDraw.exe "${args[@]}" ;;
+Rhino)
+  # The Rhino stand-in host with the plug-in; commands and prompt answers come from standard input.
+  cd "$ROOT/006_RhBend/bin/Debug/net48" && on_display mono "$ROOT/stubs/RhinoCommon/Host/bin/Debug/net48/RhinoHost.exe" RhBend.rhp "${args[@]}" ;;
 *) echo "unknown program: $prog"; exit 2 ;;
 esac
