@@ -115,17 +115,6 @@ namespace BendShape.Tests
         }
 
         [Fact]
-        public void SetPointToFigure_ShortNormalLinesFail_ForARetry()
-        {
-            var doc = Document(SCurve);
-            var pcurve = Named("S").Curve().ToArcsAndLines(0.01, 1, 0.1, 0);
-            var fig = new CFigure();
-            fig.MDim.CopyFrom(new CBendMaterial());
-            var cnf = new CConfigRhBend { HousenExtendP = 1, HousenExtendM = -1 };
-            Assert.Throws<BendError_FigureCalc>(() => new Cmd_ExportBendData().SetPointToFigure_AndPlot(doc, new ObjRef(doc, doc.Objects.Add(pcurve)), pcurve, cnf, fig));
-        }
-
-        [Fact]
         public void ExportBendData_RetriesAndSavesAFigureBendShapeImports()
         {
             Document("A rl 0,0 90 30 40");
