@@ -128,18 +128,10 @@ namespace Rhino.Input
 
         public static Result GetOneObject(string prompt, bool acceptNothing, ObjectType filter, out ObjRef rhObject)
         {
-            rhObject = null;
-            for (string a; !string.IsNullOrEmpty(a = RhinoApp.ReadAnswer(prompt));)
-            {
-                var o = FindObject(a, filter);
-                if (o != null)
-                {
-                    rhObject = new ObjRef(o);
-                    return Result.Success;
-                }
-                RhinoApp.WriteLine("見つかりません: " + a);
-            }
-            return Result.Cancel;
+            var go = new Custom.GetObject { GeometryFilter = filter };
+            go.SetCommandPrompt(prompt);
+            rhObject = go.Get() == GetResult.Object ? go.Object(0) : null;
+            return go.CommandResult();
         }
 
         public static Result GetPoint(string prompt, bool acceptNothing, out Point3d point)

@@ -14,11 +14,15 @@ namespace Rhino
     {
         public static RhinoDoc ActiveDoc { get; private set; }
         public ObjectTable Objects { get; }
-        public LayerTable Layers { get; } = new LayerTable();
+        public LayerTable Layers { get; }
         public ViewTable Views { get; } = new ViewTable();
         public double ModelAbsoluteTolerance => 0.001;
 
-        RhinoDoc() { Objects = new ObjectTable(this); }
+        RhinoDoc()
+        {
+            Objects = new ObjectTable(this);
+            Layers = new LayerTable(this);
+        }
 
         /// <summary>A new empty document, which becomes the active one.</summary>
         public static RhinoDoc Create(string modelTemplateFileName) => ActiveDoc = new RhinoDoc();
@@ -119,6 +123,8 @@ namespace Rhino.DocObjects.Tables
 
     public class LayerTable
     {
+        readonly RhinoDoc doc;
+        internal LayerTable(RhinoDoc doc) { this.doc = doc; }
         readonly List<Layer> layers = new List<Layer> { new Layer { Name = "Default" } };
         public int CurrentLayerIndex { get; private set; }
         public Layer this[int index] => layers[index];
@@ -138,7 +144,7 @@ namespace Rhino.DocObjects.Tables
         public bool Delete(int layerIndex, bool quiet)
         {
             var l = layers[layerIndex];
-            if (l.IsDeleted || layerIndex == CurrentLayerIndex || RhinoDoc.ActiveDoc.Objects.FindByLayer(l).Length > 0) return false;
+            if (l.IsDeleted || layerIndex == CurrentLayerIndex || doc.Objects.FindByLayer(l).Length > 0) return false;
             l.IsDeleted = true;
             return true;
         }

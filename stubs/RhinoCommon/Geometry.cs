@@ -143,7 +143,8 @@ namespace Rhino.Geometry
         {
             if (segmentCount < 1) return null;
             int first = includeEnds ? 0 : 1, last = includeEnds ? segmentCount : segmentCount - 1;
-            return Enumerable.Range(first, last - first + 1).Select(i => t0 + GetLength() * i / segmentCount).ToArray();
+            double l = GetLength();
+            return Enumerable.Range(first, last - first + 1).Select(i => t0 + l * i / segmentCount).ToArray();
         }
 
         public double[] DivideByLength(double segmentLength, bool includeEnds)
