@@ -21,6 +21,7 @@ namespace BendShape.Tests
         public RhBendTests()
         {
             RhinoDoc.Create(null);
+            if (!AppDomain.CurrentDomain.GetAssemblies().Any(a => a.GetName().Name == "RhBend")) Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(CBendRegistry.AppSubKey, false);
             RhinoHost.LoadPlugIn(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RhBend.rhp"));
         }
 

@@ -19,6 +19,7 @@ namespace RhBend
         public RhBendPlugIn()
         {
             Instance = this;
+            BendData.CBendRegistry.AppRegistry_SetDefault();
         }
 
         ///<summary>Gets the only instance of the RhBendPlugIn plug-in.</summary>
