@@ -30,7 +30,7 @@ namespace BendShape.Tests
         }
 
         [Fact]
-        public void EditedCell_IsSavedSorted()
+        public void EditedCells_AreSavedSortedEmptiedRowsSkipped()
         {
             var fn = SavedMaterial("e.mwb_mat");
             using (var frm = Open(fn))
@@ -39,6 +39,8 @@ namespace BendShape.Tests
                 Assert.Equal("10.0000", plus.Cells[0, 0].Data);
                 Assert.Null(plus.Cells[5, 0].Data);
                 plus.Cells[0, 0].Data = "70";
+                var view = Priv.Get<DataGridView>(plus, "View");   // 入力して消した行: 編集後のセルは "" や DBNull
+                (view[0, 3].Value, view[1, 3].Value) = ("", DBNull.Value);
                 Priv.Get<Worksheet>(frm, "WsMemo").Cells[1, 1].Data = "T2";
                 Assert.Null(CloseMessageBox(() => Priv.Call(frm, "BtnSave_Click", null, EventArgs.Empty)));
             }

@@ -171,8 +171,7 @@ namespace MaterialEdit
 			{
 				for (int c = col; c < col + col_count; c++)
 				{
-					// 空のセルは null: 保存時(GridToTable)は null のセルを読み飛ばす
-					ws.Cells[r, c].Data = null;
+					ws.Cells[r, c].Data = "";
 				}
 			}
 		}

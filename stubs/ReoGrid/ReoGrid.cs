@@ -1,6 +1,7 @@
 // Stand-in for ReoGrid (unvell.ReoGrid): only the members MaterialEditForm and its designer use,
-// written from those callers. The control shows its first worksheet as an editable DataGridView;
-// a cell holds exactly what was set or typed, and a cell never set reads null.
+// written from those callers. The control shows its first worksheet as an editable DataGridView
+// with numbered rows and one rectangular selection; a cell holds what was set or typed, and a
+// cell with no text (never set, emptied or deleted) reads null.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -41,7 +42,34 @@ namespace unvell.ReoGrid
         readonly Control owner;
         string name;
 
-        internal Worksheet(Control owner) { this.owner = owner; }
+        bool widening;
+
+        internal Worksheet(Control owner)
+        {
+            this.owner = owner;
+            View.SelectionChanged += (o, e) =>
+            {
+                if (widening || !View.IsHandleCreated) return;
+                widening = true;
+                View.BeginInvoke((Action)SelectRectangle);
+            };
+        }
+
+        /// <summary>ReoGrid has one selection range: once the grid has changed its selection, the selected cells are widened to the rectangle around them.</summary>
+        void SelectRectangle()
+        {
+            widening = false;
+            if (View.SelectedCells.Count == 0) return;
+            var r = SelectionRange;
+            for (int row = r.Row; row < r.Row + r.Rows; row++)
+                for (int c = r.Col; c < r.Col + r.Cols; c++)
+                    if (!View[c, row].Selected) View[c, row].Selected = true;
+        }
+
+        void NumberRows()
+        {
+            foreach (DataGridViewRow r in View.Rows) r.HeaderCell.Value = (r.Index + 1).ToString();
+        }
 
         public string Name { get { return name ?? owner.Name; } set { name = value; } }
         public int RowCount { get { return View.RowCount; } }
@@ -53,6 +81,7 @@ namespace unvell.ReoGrid
         {
             View.ColumnCount = cols;
             View.RowCount = rows;
+            NumberRows();
         }
 
         public void SetColumnsWidth(int col, int count, int width)
@@ -79,14 +108,14 @@ namespace unvell.ReoGrid
                 }
         }
 
-        /// <summary>選択セルを囲む範囲。選択がなければ現在のセル、それもなければ先頭のセル。</summary>
+        /// <summary>選択セルを囲む範囲。選択がなければ現在のセル、それもなければ先頭のセル、セルがなければ空(0行)。</summary>
         public RangePosition SelectionRange
         {
             get
             {
                 var cells = View.SelectedCells.Cast<DataGridViewCell>().ToList();
                 if (cells.Count == 0 && View.CurrentCell != null) cells.Add(View.CurrentCell);
-                if (cells.Count == 0) return new RangePosition(0, 0, 1, 1);
+                if (cells.Count == 0) return new RangePosition(0, 0, Math.Min(View.RowCount, 1), 1);
                 int r0 = cells.Min(c => c.RowIndex), r1 = cells.Max(c => c.RowIndex);
                 int c0 = cells.Min(c => c.ColumnIndex), c1 = cells.Max(c => c.ColumnIndex);
                 return new RangePosition(r0, c0, r1 - r0 + 1, c1 - c0 + 1);
@@ -96,11 +125,13 @@ namespace unvell.ReoGrid
         public void InsertRows(int row, int count)
         {
             if (count > 0) View.Rows.Insert(row, count);
+            NumberRows();
         }
 
         public void DeleteRows(int row, int count)
         {
             for (int i = 0; i < count && row < View.RowCount; i++) View.Rows.RemoveAt(row);
+            NumberRows();
         }
 
         public bool EndEdit(EndEditReason reason)
@@ -142,7 +173,7 @@ namespace unvell.ReoGrid
     {
         readonly DataGridViewCell cell;
         internal Cell(DataGridViewCell c) { cell = c; }
-        public object Data { get { return cell.Value; } set { cell.Value = value; } }
+        public object Data { get { return cell.Value is DBNull || "".Equals(cell.Value) ? null : cell.Value; } set { cell.Value = value; } }
         public bool IsReadOnly { get { return cell.ReadOnly; } set { cell.ReadOnly = value; } }
     }
 
