@@ -33,6 +33,27 @@ namespace BendShape.Tests
         }
 
         [Fact]
+        public void MainWindow_FirstLoad_GridsKeepTheirSetupWhenTheTabIsShown()
+        {
+            var fn = Temp("first.mwb_prj");
+            ProjectWithFigure().SaveToFile(fn);
+            CBendRegistry.AppRegistry_SetDefault();
+            using (var frm = new FrmMain())
+            {
+                CloseMessageBox(frm.Show);   // テストホストの横にビューアはない
+                Priv.Call(frm, "LoadProjectFile", fn);
+                Priv.Get<TabControl>(frm, "TabMain").SelectedTab = Priv.Get<TabPage>(frm, "TPFigure");
+                var gv = Priv.Get<DataGridView>(frm, "GVFigure");
+                DataGridViewColumn Col(string name) => gv.Columns[Priv.Get<int>(frm, name)];
+                Assert.Equal(("行", "FIX半径R", false), (Col("GVF_COL_ROW_INDEX").HeaderText, Col("GVF_COL_FIX_RADIUS").HeaderText, Col("GVF_COL_FIX_RADIUS").ReadOnly));
+                Assert.False(Col("GVF_COL_EPOS").Visible);
+                Assert.False(Priv.Get<DataGridView>(frm, "GVFixtureParams").Columns[3].ReadOnly);
+                Assert.False(Priv.Get<DataGridView>(frm, "GVMaterial").Columns[2].ReadOnly);
+                CloseMessageBox(frm.Close);
+            }
+        }
+
+        [Fact]
         public void Project_SaveAndLoad_KeepsEverything()
         {
             var p = ProjectWithFigure();
@@ -128,7 +149,7 @@ namespace BendShape.Tests
             var t = new Timer { Interval = 100 };
             t.Tick += (o, e) =>
             {
-                var dlg = Application.OpenForms.OfType<T>().FirstOrDefault();
+                var dlg = Application.OpenForms.OfType<T>().LastOrDefault();
                 if (dlg == null || !dlg.Visible) return;
                 t.Stop();
                 answer(dlg);

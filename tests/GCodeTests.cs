@@ -58,6 +58,12 @@ namespace BendShape.Tests
 
             p.GenerateGCode(fn, true, false);
             Assert.Contains("(CAD#-1 CAD R=20.000 L=15.000 / CAL R=20.000 L=15.000 / FIX R=0.000 L=0.000 A=0.000)", File.ReadAllLines(fn));
+            // 切断位置(20)が R20 の途中: その FIX L は分割後もX送りの合計に一度だけ入る
+            p.FixtureParams.GetParam(CFixtureParams.DefLine.CutLength).DVal = 20;
+            p.Figure.Segments[2].Length_Fix = 0.2;
+            p.Machine.LoopCount = 1;
+            p.GenerateGCode(fn, false, false);
+            Assert.Equal(42.2, File.ReadAllLines(fn).Where(l => l.StartsWith("G91 G01 X")).Sum(l => double.Parse(l.Split(' ')[2].Substring(1))), 6);
             p.Machine.GCodeStyle = 2;
             Assert.Contains("1に設定", Assert.Throws<Exception>(() => p.GenerateGCode(fn, false, false)).Message);
         }

@@ -732,6 +732,8 @@ namespace BendData
                     // it.
                     double sublen = end_c1.Length_CAD - (end_c1.TotalLen - cut_length);
                     CCurveSegment c_insert = end_c1.DivideByLen(sublen, c1);
+                    // 長さ補正は元のセグメントに一度だけ: 分割した残りには持たせない(R補正とA軸加算は曲げなので両方に残す)
+                    c_insert.Length_Fix = 0;
                     new_fig.Segments.Insert(last_idx + 1, c_insert);
                     start_idx = last_idx;
 

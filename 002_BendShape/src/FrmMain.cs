@@ -199,6 +199,7 @@ namespace BendShape
             // Unity引き渡し用の形状ファイルを作成する
             string fn = ExportFigureFileForUnity();
             AppRegKey.SetValue("START_UNITY_FILE", fn);
+            AppRegKey.Flush();
 
             // Unity実行
             IntPtr unityHwnd = UnityHelper.Execute(PanelUnity.Handle, CurrentUnityExec);
@@ -245,11 +246,18 @@ namespace BendShape
         {
             // Lets FrmMain_KeyDown see the F-keys and +/- before the focused grid does.
             KeyPreview = true;
+            // Mono のグリッドはテンキーの +/- を離した時(KeyUp)にも編集を始めるので、KeyUp もフォームで止める。
+            KeyUp += (o, e) => e.Handled = e.KeyCode == Keys.Add || e.KeyCode == Keys.Subtract;
             StartMemServer();
             // The project is loaded before the viewer starts, so START_UNITY_FILE points at the
             // current figure. The LOAD request sent here is dropped because the client is not
             // connected yet.
             LoadProjectFile(DEBUG_INIT_PROJECT);
+            // 各タブを一度選択してから画面を設定し直す (MaterialEditForm_Shown と同じ)。
+            // Mono ではタブの初回表示でグリッドの列が作り直され、それより前の設定は消える。
+            foreach (TabControl tab in new[] { TabMaterial, TabMain })
+                for (int i = tab.TabCount - 1; i >= 0; i--) tab.SelectedIndex = i;
+            ProjectToForm(true);
             UnityApp_Start(false);
             // Must come after the grid columns exist, because the mode setter returns early
             // without a DataSource or columns.

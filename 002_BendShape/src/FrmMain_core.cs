@@ -810,6 +810,7 @@ namespace BendShape
 
             DataGridViewColumn c3 = GVFixtureParams.Columns[3];
             c3.HeaderText = "値";
+            c3.ReadOnly = false;
             c3.DefaultCellStyle.Format = "N4";
             c3.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
 
@@ -864,6 +865,7 @@ namespace BendShape
             c1.DefaultCellStyle.BackColor = cReadOnly;
 
             GVMaterial.Columns[2].HeaderText = "設定";
+            GVMaterial.Columns[2].ReadOnly = false;
 
             DataGridViewColumn c3 = GVMaterial.Columns[3];
             c3.HeaderText = "説明";
