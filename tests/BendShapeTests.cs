@@ -50,6 +50,7 @@ namespace BendShape.Tests
                 Assert.False(Priv.Get<DataGridView>(frm, "GVFixtureParams").Columns[3].ReadOnly);
                 Assert.False(Priv.Get<DataGridView>(frm, "GVMaterial").Columns[2].ReadOnly);
                 CloseMessageBox(frm.Close);
+                Priv.Get<IPC_ShMemServer>(frm, "ShMemServer").Dispose();
             }
         }
 
