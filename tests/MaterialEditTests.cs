@@ -41,11 +41,12 @@ namespace BendShape.Tests
                 plus.Cells[0, 0].Data = "70";
                 var view = Priv.Get<DataGridView>(plus, "View");   // 入力して消した行: 編集後のセルは "" や DBNull
                 (view[0, 3].Value, view[1, 3].Value) = ("", DBNull.Value);
-                Priv.Get<Worksheet>(frm, "WsMemo").Cells[1, 1].Data = "T2";
+                var memo = Priv.Get<Worksheet>(frm, "WsMemo");
+                (memo.Cells[1, 1].Data, memo.Cells[4, 1].Data) = ("T2", "");   // メモを消す
                 Assert.Null(CloseMessageBox(() => Priv.Call(frm, "BtnSave_Click", null, EventArgs.Empty)));
             }
             var m = CBendMaterial.New_LoadFromFile(fn);
-            Assert.Equal("T2", m.Desc.D_Title);
+            Assert.Equal(("T2", ""), (m.Desc.D_Title, m.Desc.D_Memo));
             Assert.Equal(new[] { 50.0, 70 }, m.Table_P.ConvertAll(r => r.Radius));
             Assert.Equal(new[] { -13.0, -16 }, m.Table_P.ConvertAll(r => r.AxisValue));
             Assert.Equal(2, m.Table_M.Count);

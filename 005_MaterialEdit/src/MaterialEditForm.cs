@@ -268,7 +268,7 @@ namespace MaterialEdit
 				mds.GetFromMaterial(new BendData.CBendMaterial());
 				foreach (var mde in mds)
 				{
-					mde.DVal = ws.Cells[mde.DNum - 1, 1].Data.ToString();
+					mde.DVal = ws.Cells[mde.DNum - 1, 1].Data?.ToString() ?? "";
 				}
 				mds.SetToMaterial(Bm);
 			};

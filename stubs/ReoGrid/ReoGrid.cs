@@ -1,7 +1,8 @@
 // Stand-in for ReoGrid (unvell.ReoGrid): only the members MaterialEditForm and its designer use,
 // written from those callers. The control shows its first worksheet as an editable DataGridView
 // with numbered rows and one rectangular selection; a cell holds what was set or typed, and a
-// cell with no text (never set, emptied or deleted) reads null.
+// cell with no text (never set, emptied or deleted) reads null. Delete, outside cell editing,
+// empties the selected cells; deleting rows leaves at least one row.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -52,6 +53,12 @@ namespace unvell.ReoGrid
                 if (widening || !View.IsHandleCreated) return;
                 widening = true;
                 View.BeginInvoke((Action)SelectRectangle);
+            };
+            View.KeyDown += (o, e) =>
+            {
+                if (e.KeyCode != Keys.Delete || View.IsCurrentCellInEditMode) return;
+                foreach (DataGridViewCell c in View.SelectedCells) if (!c.ReadOnly) c.Value = null;
+                e.Handled = true;
             };
         }
 
@@ -108,14 +115,14 @@ namespace unvell.ReoGrid
                 }
         }
 
-        /// <summary>選択セルを囲む範囲。選択がなければ現在のセル、それもなければ先頭のセル、セルがなければ空(0行)。</summary>
+        /// <summary>選択セルを囲む範囲。選択がなければ現在のセル、それもなければ先頭のセル。</summary>
         public RangePosition SelectionRange
         {
             get
             {
                 var cells = View.SelectedCells.Cast<DataGridViewCell>().ToList();
                 if (cells.Count == 0 && View.CurrentCell != null) cells.Add(View.CurrentCell);
-                if (cells.Count == 0) return new RangePosition(0, 0, Math.Min(View.RowCount, 1), 1);
+                if (cells.Count == 0) return new RangePosition(0, 0, 1, 1);
                 int r0 = cells.Min(c => c.RowIndex), r1 = cells.Max(c => c.RowIndex);
                 int c0 = cells.Min(c => c.ColumnIndex), c1 = cells.Max(c => c.ColumnIndex);
                 return new RangePosition(r0, c0, r1 - r0 + 1, c1 - c0 + 1);
@@ -131,6 +138,7 @@ namespace unvell.ReoGrid
         public void DeleteRows(int row, int count)
         {
             for (int i = 0; i < count && row < View.RowCount; i++) View.Rows.RemoveAt(row);
+            if (View.RowCount == 0) View.Rows.Add();
             NumberRows();
         }
 
