@@ -33,7 +33,7 @@ namespace BendShape.Tests
         }
 
         [Fact]
-        public void MainWindow_FirstLoad_GridsKeepTheirSetupWhenTheTabIsShown()
+        public void MainWindow_FirstLoad_GridsKeepTheirSetupAndTypedCellsStay()
         {
             var fn = Temp("first.mwb_prj");
             ProjectWithFigure().SaveToFile(fn);
@@ -47,8 +47,17 @@ namespace BendShape.Tests
                 DataGridViewColumn Col(string name) => gv.Columns[Priv.Get<int>(frm, name)];
                 Assert.Equal(("行", "FIX半径R", false), (Col("GVF_COL_ROW_INDEX").HeaderText, Col("GVF_COL_FIX_RADIUS").HeaderText, Col("GVF_COL_FIX_RADIUS").ReadOnly));
                 Assert.False(Col("GVF_COL_EPOS").Visible);
+                frm.Activate(); gv.Focus();   // Mono はセルの編集を始める時にもグリッドの Enter を起こす
+                gv.CurrentCell = gv[Col("GVF_COL_FIX_BEND_ADD").Index, 1];
+                gv.BeginEdit(true);
+                gv.EditingControl.Text = "0.2";
+                gv.EndEdit();
+                Assert.Equal((0.2, 0.0), ((double)gv[Col("GVF_COL_FIX_BEND_ADD").Index, 1].Value, (double)gv[Col("GVF_COL_FIX_RADIUS").Index, 1].Value));
                 Assert.False(Priv.Get<DataGridView>(frm, "GVFixtureParams").Columns[3].ReadOnly);
                 Assert.False(Priv.Get<DataGridView>(frm, "GVMaterial").Columns[2].ReadOnly);
+                Priv.Get<TabControl>(frm, "TabMain").SelectedTab = Priv.Get<TabPage>(frm, "TPMaterial");
+                Priv.Get<TabControl>(frm, "TabMaterial").SelectedTab = Priv.Get<TabPage>(frm, "TPTableP");
+                Assert.Equal("半径R mm", Priv.Get<DataGridView>(frm, "GVMatTblP").Columns[0].HeaderText);
                 CloseMessageBox(frm.Close);
                 Priv.Get<IPC_ShMemServer>(frm, "ShMemServer").Dispose();
             }

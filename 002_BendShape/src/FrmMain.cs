@@ -255,6 +255,8 @@ namespace BendShape
             LoadProjectFile(DEBUG_INIT_PROJECT);
             // 各タブを一度選択してから画面を設定し直す (MaterialEditForm_Shown と同じ)。
             // Mono ではタブの初回表示でグリッドの列が作り直され、それより前の設定は消える。
+            // 素材のタブは、その親の TPMaterial が表示されている間に選択する。
+            TabMain.SelectedTab = TPMaterial;
             foreach (TabControl tab in new[] { TabMaterial, TabMain })
                 for (int i = tab.TabCount - 1; i >= 0; i--) tab.SelectedIndex = i;
             ProjectToForm(true);

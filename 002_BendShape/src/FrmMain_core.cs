@@ -475,9 +475,11 @@ namespace BendShape
 
         /// <summary>
         /// Re-applies the yellow marking on entry; Leave turns it white. The mode itself is kept.
+        /// Mono raises Enter again when a cell editor opens; the current cell then stays.
         /// </summary>
         private void GVFigure_Enter(object sender, EventArgs e)
         {
+            if (GVFigure.IsCurrentCellInEditMode) return;
             GVFigure_SetSegmentEditMode(segmentEditMode);
         }
 
