@@ -79,6 +79,8 @@ namespace BendShape.Tests
                 int rows = plus.RowCount;
                 Priv.Call(frm, "BtnInsert_Click", null, EventArgs.Empty);   // 現在のセル(0,0)の前に1行
                 Assert.Equal((rows + 1, null, "10.0000"), (plus.RowCount, plus.Cells[0, 0].Data, plus.Cells[1, 0].Data));
+                var view = Priv.Get<DataGridView>(plus, "View");
+                view.CurrentCell = view[0, 0];   // 選択は元の行と共に下がる: 新しい行を選んで消す
                 Priv.Call(frm, "BtnDelete_Click", null, EventArgs.Empty);
                 Assert.Equal((rows, "10.0000"), (plus.RowCount, plus.Cells[0, 0].Data));
             }

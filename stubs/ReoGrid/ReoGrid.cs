@@ -2,7 +2,8 @@
 // written from those callers. The control shows its first worksheet as an editable DataGridView
 // with numbered rows and one rectangular selection; a cell holds what was set or typed, and a
 // cell with no text (never set, emptied or deleted) reads null. Delete, outside cell editing,
-// empties the selected cells; deleting rows leaves at least one row.
+// empties the selected cells; deleting rows leaves at least one row. A resized sheet makes its first
+// cell current, so its rows show from the top.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -87,6 +88,7 @@ namespace unvell.ReoGrid
         public void Resize(int rows, int cols)
         {
             View.ColumnCount = cols;
+            if (View.RowCount > 0) View.CurrentCell = View[0, 0];   // Mono keeps the scroll offset when rows go
             View.RowCount = rows;
             NumberRows();
         }
