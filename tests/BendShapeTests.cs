@@ -52,6 +52,7 @@ namespace BendShape.Tests
                 gv.BeginEdit(true);
                 gv.EditingControl.Text = "0.2";
                 gv.EndEdit();
+                Assert.Equal(Col("GVF_COL_FIX_BEND_ADD").Index, gv.CurrentCell.ColumnIndex);
                 Assert.Equal((0.2, 0.0), ((double)gv[Col("GVF_COL_FIX_BEND_ADD").Index, 1].Value, (double)gv[Col("GVF_COL_FIX_RADIUS").Index, 1].Value));
                 Assert.False(Priv.Get<DataGridView>(frm, "GVFixtureParams").Columns[3].ReadOnly);
                 Assert.False(Priv.Get<DataGridView>(frm, "GVMaterial").Columns[2].ReadOnly);

@@ -474,13 +474,15 @@ namespace BendShape
         }
 
         /// <summary>
-        /// Re-applies the yellow marking on entry; Leave turns it white. The mode itself is kept.
-        /// Mono raises Enter again when a cell editor opens; the current cell then stays.
+        /// Re-applies the yellow marking on entry; Leave turns it white. The mode and the current
+        /// cell are kept (Mono raises Enter before a click is hit-tested and when an editor opens or closes).
         /// </summary>
         private void GVFigure_Enter(object sender, EventArgs e)
         {
-            if (GVFigure.IsCurrentCellInEditMode) return;
-            GVFigure_SetSegmentEditMode(segmentEditMode);
+            if (GVFigure.Columns.Count == 0) return;
+            GVFigure.EnableHeadersVisualStyles = false;
+            SetGVFigureColumnColor(GVF_COL_FIX_RADIUS, segmentEditMode == SegmentEditMode.Radius ? Color.Yellow : Color.White);
+            SetGVFigureColumnColor(GVF_COL_FIX_LENGTH, segmentEditMode == SegmentEditMode.Length ? Color.Yellow : Color.White);
         }
 
         private void GVFigure_Leave(object sender, EventArgs e)
