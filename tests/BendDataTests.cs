@@ -31,6 +31,15 @@ namespace BendShape.Tests
             return fn;
         }
 
+        /// <summary>小数点がカンマのカルチャで実行する</summary>
+        static void InCommaCulture(Action a)
+        {
+            var old = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { a(); }
+            finally { System.Globalization.CultureInfo.CurrentCulture = old; }
+        }
+
         [Fact]
         public void MaterialCsv_ReadsDescriptionMarkersAndBothTables()
         {
@@ -45,6 +54,11 @@ namespace BendShape.Tests
             Assert.Equal(6, m.Table_M[0].AxisValue, 6);
             Assert.Equal(50, m.Table_P[1].Radius, 6);
             Assert.Equal(-13, m.Table_P[1].AxisValue, 6);
+
+            // 小数点がカンマのカルチャで保存して読み戻す。ピンギャップも残る。
+            m.BendPinGap = 12.5;
+            var de = Temp("mat-de.csv");
+            InCommaCulture(() => { m.SaveToCSV(de); Assert.True(m.IsEqual(CBendMaterial.New_LoadFromCSV(de))); });
 
             Assert.Contains("N/未定義のマーカー", Assert.Throws<Exception>(() => CBendMaterial.New_LoadFromCSV(WriteMaterialCsv("nostart.csv", withStart: false))).Message);
             Assert.Contains("正のデータ数が0", Assert.Throws<Exception>(() => CBendMaterial.New_LoadFromCSV(WriteMaterialCsv("noplus.csv", withPlus: false))).Message);
@@ -98,8 +112,8 @@ namespace BendShape.Tests
             Assert.Equal(20, fig.Segments[2].Radius_CAD, 6);
             Assert.Equal(Math.PI * 10, fig.Segments[2].Length_CAD, 6);
             var fn = Temp("f.mwb_fig");
-            fig.SaveToFile(fn);
-            var back = CFigure.New_FromFile(fn);
+            CFigure back = null;
+            InCommaCulture(() => { fig.SaveToFile(fn); back = CFigure.New_FromFile(fn); });
             Assert.Equal(4, back.Segments.Count);
             Assert.Equal(20, back.Segments[2].Radius_CAD, 4);
             Assert.Equal(30, back.Segments[2].EndPos.X, 4);

@@ -1,5 +1,6 @@
 using MathNet.Spatial.Euclidean;
 using System;
+using System.Globalization;
 using System.IO;
 using System.Xml.Serialization;
 
@@ -186,16 +187,16 @@ namespace BendData
         }
 
         /// <summary>
-        /// Five decimals, so writing and then reading loses precision beyond 1e-5.
+        /// Five decimals, so writing and then reading loses precision beyond 1e-5. The invariant
+        /// culture keeps the comma free for the separator.
         /// </summary>
         public static string VecToString(Vector3D v)
         {
-            return $"{v.X:f5},{v.Y:f5},{v.Z:f5}";
+            return FormattableString.Invariant($"{v.X:f5},{v.Y:f5},{v.Z:f5}");
         }
         /// <summary>
         /// A null or empty string gives an all-NaN vector. A string with fewer than three comma
-        /// parts throws. Parsing follows the current culture, so a culture that uses a comma as its
-        /// decimal separator breaks this format.
+        /// parts throws. Parsing uses the invariant culture, as VecToString writes.
         /// </summary>
         public static Vector3D VecFromString(string s)
         {
@@ -203,9 +204,9 @@ namespace BendData
             {
                 double[] m = new double[3];
                 string[] sarr = s.Split(',');
-                m[0] = Convert.ToDouble(sarr[0]);
-                m[1] = Convert.ToDouble(sarr[1]);
-                m[2] = Convert.ToDouble(sarr[2]);
+                m[0] = Convert.ToDouble(sarr[0], CultureInfo.InvariantCulture);
+                m[1] = Convert.ToDouble(sarr[1], CultureInfo.InvariantCulture);
+                m[2] = Convert.ToDouble(sarr[2], CultureInfo.InvariantCulture);
                 return new Vector3D(m[0], m[1], m[2]);
             }
             return new Vector3D(Double.NaN, Double.NaN, Double.NaN);
@@ -905,9 +906,11 @@ namespace BendData
         public static CFigure New_FromFile(string fileName)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(CFigure));
-            FileStream fs = new FileStream(fileName, FileMode.Open);
-            CFigure d = (CFigure)serializer.Deserialize(fs);
-            fs.Close();
+            CFigure d;
+            using (FileStream fs = new FileStream(fileName, FileMode.Open))
+            {
+                d = (CFigure)serializer.Deserialize(fs);
+            }
             d.AfterReadSerialize();
             return d;
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Globalization;
 using System.Xml.Serialization;
 using System.IO;
 
@@ -40,8 +41,7 @@ namespace BendData
         /// </summary>
         public double Thick;
         /// <summary>
-        /// BendPinGap is set by Init, by the CSV PIN-GAP marker and by XML, but IsEqual does not
-        /// compare it.
+        /// BendPinGap is set by Init, by the CSV PIN-GAP marker and by XML.
         /// </summary>
         public double BendPinGap;
 
@@ -84,8 +84,8 @@ namespace BendData
             Table_P = new CRadiusAxisTable("プラス側");
 
             // Table is marked XmlIgnore, so it is not saved. It must be rebuilt from Table_M and
-            // Table_P whenever those fields are replaced. After XML load, the serializer assigns
-            // new tables and Table still points at the ones created here.
+            // Table_P whenever those fields are replaced. The XML serializer fills the tables created
+            // here in place, so Table still holds the loaded data after XML load.
             Table[0] = Table_M;
             Table[1] = Table_P;
 
@@ -135,6 +135,9 @@ namespace BendData
 
 
             if (!Torelance.AreEquals_InEps(Thick, test.Thick))
+                return false;
+
+            if (!Torelance.AreEquals_InEps(BendPinGap, test.BendPinGap))
                 return false;
 
             if (!Torelance.AreEquals_InEps(BendPinRadius[0], test.BendPinRadius[0]))
@@ -214,10 +217,10 @@ namespace BendData
         {
             CBendMaterial bm;
             var xs = new XmlSerializer(typeof(CBendMaterial));
-            var reader = new System.IO.FileStream(fn, FileMode.Open);
-            bm = (CBendMaterial)xs.Deserialize(reader);
-
-            reader.Close();
+            using (var reader = new System.IO.FileStream(fn, FileMode.Open))
+            {
+                bm = (CBendMaterial)xs.Deserialize(reader);
+            }
 
             // The stored FileName is replaced by the name the file was actually opened under, so a
             // renamed file shows its current name.
@@ -228,7 +231,7 @@ namespace BendData
 
 
         /// <summary>
-        /// Rows 1-2 are skipped, rows 3-6 take the description from the third column, and rows 7-12
+        /// Rows 1-2 are skipped, rows 3-6 take the description from the third column on, and rows 7-12
         /// are ignored. From row 13, the second column is a marker that drives a state machine: N
         /// waits for START-R, R reads markers until END-R, and after END-R further rows are
         /// ignored. Both tables must end up non-empty.
@@ -264,10 +267,11 @@ namespace BendData
 
                         
                         // Only rows with at least three columns set the description. A shorter row
-                        // 3-6 leaves that field empty.
+                        // 3-6 leaves that field empty. A comma in the text splits it, so the columns
+                        // from the third on are joined again.
                         if (ss.Length >= 3 && i<=6)
                         {
-                            var val = ss[2];
+                            var val = string.Join(",", ss, 2, ss.Length - 2).TrimEnd(',');
                             if (i == 3) ret.Desc.D_Title = val;
                             else if (i == 4) ret.Desc.D_Material = val;
                             else if (i == 5) ret.Desc.D_Size = val;
@@ -332,7 +336,7 @@ namespace BendData
                                     //  "素材厚み,THICK," 
                                     try
                                     {
-                                        var val = double.Parse(t1);
+                                        var val = double.Parse(t1, CultureInfo.InvariantCulture);
                                         if (t != null)
                                         {
                                             // THICK and PIN-GAP apply to both sides, so they are
@@ -354,7 +358,7 @@ namespace BendData
                                 {
                                     try
                                     {
-                                        var val = double.Parse(t1);
+                                        var val = double.Parse(t1, CultureInfo.InvariantCulture);
                                         if (t != null)
                                         {
                                             throw new Exception("テーブルは指定できません");
@@ -373,7 +377,7 @@ namespace BendData
                                 {
                                     try
                                     {
-                                        var val = double.Parse(t1);
+                                        var val = double.Parse(t1, CultureInfo.InvariantCulture);
                                         if (t != null) throw new Exception("テーブルの指定が異常です。");
                                         ret.SafePosition = val;
                                     }
@@ -388,7 +392,7 @@ namespace BendData
                                 else if (type=="BENDPIN-R")
                                 {
                                     try{
-                                        var val=double.Parse(t1);
+                                        var val=double.Parse(t1, CultureInfo.InvariantCulture);
                                         // The selected table decides which array element is set:
                                         // Table_P writes [1] and Table_M writes [0].
                                         if (t == ret.Table_P) ret.BendPinRadius[1] = val;
@@ -410,7 +414,7 @@ namespace BendData
                                 {
                                     try
                                     {
-                                        var val = double.Parse(t1);
+                                        var val = double.Parse(t1, CultureInfo.InvariantCulture);
                                         if (t==ret.Table_P) ret.BendSupportCenterDist[1]=val;
                                         else if (t==ret.Table_M) ret.BendSupportCenterDist[0]=val;
                                         else throw new Exception("テーブルの指定が異常です。");
@@ -431,7 +435,7 @@ namespace BendData
                                     //ベンドの接触位置指定
                                     try
                                     {
-                                        var val = double.Parse(t1);
+                                        var val = double.Parse(t1, CultureInfo.InvariantCulture);
                                         if (t==ret.Table_P) ret.PContactPosition=val;
                                         else if (t==ret.Table_M) ret.MContactPosition=val;
                                         else throw new Exception("テーブルの指定が異常です。");
@@ -455,8 +459,8 @@ namespace BendData
 
                                     try
                                     {
-                                        var radius = double.Parse(t1);
-                                        var axis = double.Parse(t2);
+                                        var radius = double.Parse(t1, CultureInfo.InvariantCulture);
+                                        var axis = double.Parse(t2, CultureInfo.InvariantCulture);
                                         // The CSV column order is POS,R, but the arguments are
                                         // passed in the opposite order from AddTable. Any change
                                         // to the constructor or to the column order must keep
@@ -498,17 +502,17 @@ namespace BendData
 
         public void SaveToCSV(string fn)
         {            
-            // The file is written in UTF-8, and numbers use the current culture's ToString.
-            // Loading with double.Parse under a culture that uses a comma decimal separator would
-            // split the values.
+            // The file is written in UTF-8, and numbers use the invariant culture, so a culture
+            // with a comma decimal separator does not split the values.
+            string F(double v) { return v.ToString(CultureInfo.InvariantCulture); }
             using (var sw=new StreamWriter(fn, false, Encoding.UTF8))
             {
                 sw.WriteLine("Export Material File");
                 sw.WriteLine("");
 
                 // These four lines land on rows 3-6, where New_LoadFromCSV reads the third column.
-                // Each description is written without quoting, so a comma inside it would shift
-                // the columns.
+                // Each description is written without quoting; the loader joins the columns from
+                // the third on again.
                 sw.WriteLine("タイトル,TITLE,"+Desc.D_Title);
                 sw.WriteLine("素材名称,NAME," + Desc.D_Material);
                 sw.WriteLine("素材サイズ,SIZE," + Desc.D_Size);
@@ -527,21 +531,22 @@ namespace BendData
 
                 //素材で"半径-位置"モード開始
                 sw.WriteLine("素材Rデータ開始,START-R");
-                sw.WriteLine("素材厚み,THICK," + Thick);
-                sw.WriteLine("安全開始位置,SAFE-POS," + SafePosition);
+                sw.WriteLine("素材厚み,THICK," + F(Thick));
+                sw.WriteLine("ピンギャップ,PIN-GAP," + F(BendPinGap));
+                sw.WriteLine("安全開始位置,SAFE-POS," + F(SafePosition));
 
                 //R-M
                 sw.WriteLine("以下マイナス側領域,R-M");
-                sw.WriteLine("ベンドピン半径,BENDPIN-R," + BendPinRadius[0]);
-                sw.WriteLine("ベンドピンサポート心間,DIST," + BendSupportCenterDist[0]);
-                sw.WriteLine("接触位置,CONTACT-POS," + MContactPosition);
+                sw.WriteLine("ベンドピン半径,BENDPIN-R," + F(BendPinRadius[0]));
+                sw.WriteLine("ベンドピンサポート心間,DIST," + F(BendSupportCenterDist[0]));
+                sw.WriteLine("接触位置,CONTACT-POS," + F(MContactPosition));
                 // The header row uses the '#' marker so the loader skips it.
                 sw.WriteLine("実験データ開始,#,POS,R");
 
                 for (int i = 0; i < this.Table_M.Count; i++)
                 {
                     var v = Table_M[i];
-                    var ss = v.AxisValue + "," + v.Radius;
+                    var ss = F(v.AxisValue) + "," + F(v.Radius);
                     // The row is written as axis then radius, in the POS,R order the loader
                     // expects.
                     sw.WriteLine(",DATA," + ss);
@@ -549,14 +554,14 @@ namespace BendData
 
                 //R-P
                 sw.WriteLine("以下マイナス側領域,R-P");
-                sw.WriteLine("ベンドピン半径,BENDPIN-R," + BendPinRadius[1]);
-                sw.WriteLine("ベンドピンサポート心間,DIST," + BendSupportCenterDist[1]);
-                sw.WriteLine("接触位置,CONTACT-POS," + PContactPosition);
+                sw.WriteLine("ベンドピン半径,BENDPIN-R," + F(BendPinRadius[1]));
+                sw.WriteLine("ベンドピンサポート心間,DIST," + F(BendSupportCenterDist[1]));
+                sw.WriteLine("接触位置,CONTACT-POS," + F(PContactPosition));
 
                 for (int i = 0; i < this.Table_P.Count; i++)
                 {
                     var v = Table_P[i];
-                    var ss = v.AxisValue + "," + v.Radius;
+                    var ss = F(v.AxisValue) + "," + F(v.Radius);
                     sw.WriteLine(",DATA," + ss);
                 }
 

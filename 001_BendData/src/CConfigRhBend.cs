@@ -30,6 +30,7 @@ namespace BendData
             SetRegValue(key, "ContactPos_TailLen", ContactPos_TailLen);
             SetRegValue(key, "HousenExtendP", HousenExtendP);
             SetRegValue(key, "HousenExtendM", HousenExtendM);
+            key.Close();
         }
 
         /// <summary>
@@ -71,6 +72,7 @@ namespace BendData
                 {
                     ret = false;
                 }
+                key.Close();
             }
             else
             {
