@@ -154,6 +154,28 @@ namespace BendShape.Tests
             }
         }
 
+        [Fact]
+        public void PlusAndF9_ChangeTheModeColumnOnly()
+        {
+            var p = ProjectWithFigure();
+            using (var frm = NewMainForm(p))
+            {
+                var gv = Priv.Get<DataGridView>(frm, "GVFigure");
+                Priv.Get<TabControl>(frm, "TabMain").SelectedTab = Priv.Get<TabPage>(frm, "TPFigure");
+                void Key(Keys k) => Priv.Call(frm, "FrmMain_KeyDown", frm, new KeyEventArgs(k));
+                Priv.Call(frm, "GVFigure_SetSelection", 2, 3, false);
+                Key(Keys.Add);
+                Assert.Equal(new[] { 0, 0, 0.001, 0.001 }, p.Figure.Segments.Select(x => Math.Round(x.Radius_Fix, 6)));
+                // R列を隠すと編集モードなし: 行番号の列は変わらない
+                Priv.Get<CheckBox>(frm, "CbxRDisp").Checked = false;
+                Key(Keys.Add);
+                using (AnswerDialog<Form>(f => f.DialogResult = DialogResult.Yes))
+                    Key(Keys.F9);
+                Assert.Equal("0,1,2,3", string.Join(",", gv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value)));
+                Assert.Equal(0.001, p.Figure.Segments[3].Radius_Fix, 6);
+            }
+        }
+
         /// <summary>Answers the next modal dialog of type T from the message loop.</summary>
         internal static Timer AnswerDialog<T>(Action<T> answer) where T : Form
         {

@@ -110,7 +110,8 @@ namespace BendShape.Tests
             var l = new TcpListener(IPAddress.Loopback, 0); l.Start();
             int port = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop();
             var root = Temp("ftp"); Directory.CreateDirectory(root); File.Delete(Path.Combine(root, "10"));
-            var srv = Process.Start(new ProcessStartInfo("/usr/bin/python3", $"-m pyftpdlib -i 127.0.0.1 -p {port} -w -d {root} -u u -P pw") { UseShellExecute = false });
+            var log = Temp("ftp.log");
+            var srv = Process.Start(new ProcessStartInfo("/bin/sh", $"-c \"exec /usr/bin/python3 -m pyftpdlib -D -i 127.0.0.1 -p {port} -w -d {root} -u u -P pw 2>{log}\"") { UseShellExecute = false });
             try
             {
                 Thread.Sleep(1500);
@@ -118,6 +119,7 @@ namespace BendShape.Tests
                 File.WriteAllText(fn, "G01 X2");
                 Assert.True(Functions.FtpUpload("u", "pw", $"ftp://127.0.0.1:{port}/", "10", fn));
                 Assert.Equal("G01 X2", File.ReadAllText(Path.Combine(root, "10")));
+                Assert.Contains("<- PORT", File.ReadAllText(log));   // 既定はアクティブモード
             }
             finally { srv.Kill(); }
         }

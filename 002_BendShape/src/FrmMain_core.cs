@@ -390,6 +390,9 @@ namespace BendShape
                         col = GVF_COL_FIX_RADIUS;
                     if (segmentEditMode == SegmentEditMode.Length)
                         col = GVF_COL_FIX_LENGTH;
+                    // 編集モードなし(R/L列非表示)ではゼロにする列がない
+                    if (segmentEditMode == SegmentEditMode.None)
+                        return;
                     for (int i = 0; i < rows.Count; i++)
                     {
                         int row = rows[i].Index;
@@ -624,8 +627,12 @@ namespace BendShape
             }
 
 
-            // If the block has shrunk past itself, it collapses to the start row.
-            if (startIdx > endIdx) endIdx = startIdx;
+            // If the block has shrunk past itself, it collapses to the row at the edge it was moved
+            // against: the last row going forward, the first row going back.
+            if (startIdx > endIdx)
+            {
+                if (bForward) startIdx = endIdx; else endIdx = startIdx;
+            }
 
             GVFigure_SetSelection(startIdx, endIdx, true);
         }
@@ -1448,6 +1455,8 @@ namespace BendShape
                     col = GVF_COL_FIX_RADIUS;
                 else if (segmentEditMode == SegmentEditMode.Length)
                     col = GVF_COL_FIX_LENGTH;
+                else
+                    return;     // 編集モードなし: 加算する列がない
             }
 
             DataGridViewSelectedRowCollection rows = gview.SelectedRows;

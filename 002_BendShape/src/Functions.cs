@@ -29,10 +29,12 @@ namespace BendShape
                 FileName = bat_filename,
                 WorkingDirectory = dirName
             };
-            Process process = Process.Start(processStartInfo);
-            // Blocks the calling thread until the batch finishes.
-            process.WaitForExit();
-            return process.ExitCode;
+            using (Process process = Process.Start(processStartInfo))
+            {
+                // Blocks the calling thread until the batch finishes.
+                process.WaitForExit();
+                return process.ExitCode;
+            }
         }
 
         public static bool FtpUpload(string user, string password, string ftpPath, string ftpFile, string localSourceFileName, bool UsePassive = false, bool UseBinary = true)
@@ -46,13 +48,17 @@ namespace BendShape
             request.Method = WebRequestMethods.Ftp.UploadFile;
             // The connection is closed after this one upload rather than being reused.
             request.KeepAlive = false;
+            request.UsePassive = UsePassive;
+            request.UseBinary = UseBinary;
             Console.WriteLine("ファイル書き込み開始");
-            // Opening the request stream or the local file can throw before the try, and that
-            // exception reaches the caller instead of returning false.
-            var requestStream = request.GetRequestStream();
-            var localFile = new FileStream(localSourceFileName, FileMode.Open, FileAccess.Read);
+            // Opening the request stream or the local file fails as the upload does: false, with
+            // whatever was opened closed.
+            Stream requestStream = null;
+            FileStream localFile = null;
             try
             {
+                requestStream = request.GetRequestStream();
+                localFile = new FileStream(localSourceFileName, FileMode.Open, FileAccess.Read);
                 // Copies in 1024-byte chunks until Read returns 0. For example, a 2500-byte file
                 // goes out as 1024 + 1024 + 452.
                 var buffer = new byte[1024];
@@ -73,8 +79,8 @@ namespace BendShape
             }
             finally
             {
-                localFile.Close();
-                requestStream.Close();
+                localFile?.Close();
+                requestStream?.Close();
             }
         }
 
