@@ -90,6 +90,8 @@ namespace BendShape.Tests
                     Assert.True(srv.IsArrivedNewReq());
                     srv.GetReq(out int id, out string req);
                     Assert.Equal("SEL:1,2", req);
+                    Drag(Screen(0.035, -0.025), Screen(0.005, 0.005));   // 逆向きのドラッグ
+                    Assert.Equal(new[] { 1, 2 }, Sel(cd));
                 }
                 finally { GameObject.DestroyAll(); }
             }

@@ -39,6 +39,7 @@ public class ClickDraw : MonoBehaviour
         IPC_ServerScript = IpcServer.GetComponent<IPC_Server>();
 
         var filename = (string)AppRegKey.GetValue("START_UNITY_FILE", ""); 
+        AppRegKey.Close();
         LoadFromFile(filename);
     }
 
@@ -157,9 +158,9 @@ public class ClickDraw : MonoBehaviour
                 // File coordinates are divided by 1000 to get world units, so 250 becomes 0.25.
                 // The drawing and PlotMark use the same scale.
                 var p = new Vector3((float)tmp.EndPos.X / 1000, 0, (float)tmp.EndPos.Y / 1000);
-                // The box test only matches when x1 is the smaller x and x1.z the larger z, so the
-                // drag has to run left to right and top to bottom in that plane.
-                bool in1 = (p.x >= x1.x && p.x <= x2.x && p.z <= x1.z && p.z >= x2.z);
+                // The box runs between the two drag corners, so a drag in any direction selects.
+                bool in1 = (p.x >= System.Math.Min(x1.x, x2.x) && p.x <= System.Math.Max(x1.x, x2.x)
+                    && p.z >= System.Math.Min(x1.z, x2.z) && p.z <= System.Math.Max(x1.z, x2.z));
                 // The selection is the first contiguous run of endpoints inside the box. Later
                 // runs are ignored.
                 if (in1 && idx1 == -1)

@@ -152,10 +152,17 @@ public class IPC_Server : MonoBehaviour {
         }
         else if (cmd == "CUTLEN")
         {
-            // Parsing uses the current culture's decimal separator.
-            var d = double.Parse(param);
-            Print(">> CutLength :" + param);
-            ClickDrawScript.SetCutLength(d);
+            // Parsing uses the current culture's decimal separator. A value that does not parse
+            // leaves the cut length unchanged and is still answered.
+            try
+            {
+                var d = double.Parse(param);
+                Print(">> CutLength :" + param);
+                ClickDrawScript.SetCutLength(d);
+            }
+            catch (System.FormatException)
+            {
+            }
         }
         else if (cmd == "QUIT")
         {
