@@ -37,7 +37,6 @@ namespace BendShape.Tests
             {
                 var plus = Priv.Get<Worksheet>(frm, "WsPlusData");
                 Assert.Equal("10.0000", plus.Cells[0, 0].Data);
-                Assert.Null(plus.Cells[5, 0].Data);
                 plus.Cells[0, 0].Data = "70";
                 var view = Priv.Get<DataGridView>(plus, "View");   // 入力して消した行: 編集後のセルは "" や DBNull
                 (view[0, 3].Value, view[1, 3].Value) = ("", DBNull.Value);

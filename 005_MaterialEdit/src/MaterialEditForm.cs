@@ -274,7 +274,8 @@ namespace MaterialEdit
 			};
 
 			// Two passes: every row is checked before the table is cleared, so one bad cell leaves
-			// this table unchanged. A row is skipped when either of its cells is null.
+			// this table unchanged. A row is skipped when either of its cells is null or empty, as
+			// the cleared cells are.
 			void GridToTable(Worksheet ws, BendData.CRadiusAxisTable table)
 			{
 				// 数値データチェック
@@ -282,7 +283,7 @@ namespace MaterialEdit
 				{
 					object o0 = ws.Cells[row, 0].Data;
 					object o1 = ws.Cells[row, 1].Data;
-					if ((o0 != null) && (o1 != null))
+					if (!string.IsNullOrEmpty(o0?.ToString()) && !string.IsNullOrEmpty(o1?.ToString()))
 					{
 						try
 						{
@@ -308,7 +309,7 @@ namespace MaterialEdit
 				{
 					object o0 = ws.Cells[row, 0].Data;
 					object o1 = ws.Cells[row, 1].Data;
-					if ((o0 != null) && (o1 != null))
+					if (!string.IsNullOrEmpty(o0?.ToString()) && !string.IsNullOrEmpty(o1?.ToString()))
 					{
 						MaterialEditForm.GetDoubleValue(o0, out var v0);
 						MaterialEditForm.GetDoubleValue(o1, out var v1);

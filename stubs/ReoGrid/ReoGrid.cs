@@ -1,7 +1,7 @@
 // Stand-in for ReoGrid (unvell.ReoGrid): only the members MaterialEditForm and its designer use,
 // written from those callers. The control shows its first worksheet as an editable DataGridView
-// with numbered rows and one rectangular selection; a cell holds what was set or typed, and a
-// cell with no text (never set, emptied or deleted) reads null. Delete, outside cell editing,
+// with numbered rows and one rectangular selection; a cell holds exactly what was set or typed,
+// and a cell never set, or deleted, reads null. Delete, outside cell editing,
 // empties the selected cells; deleting rows leaves at least one row. A resized sheet makes its first
 // cell current, so its rows show from the top.
 using System;
@@ -183,7 +183,7 @@ namespace unvell.ReoGrid
     {
         readonly DataGridViewCell cell;
         internal Cell(DataGridViewCell c) { cell = c; }
-        public object Data { get { return cell.Value is DBNull || "".Equals(cell.Value) ? null : cell.Value; } set { cell.Value = value; } }
+        public object Data { get { return cell.Value is DBNull ? null : cell.Value; } set { cell.Value = value; } }
         public bool IsReadOnly { get { return cell.ReadOnly; } set { cell.ReadOnly = value; } }
     }
 
