@@ -106,15 +106,15 @@ namespace RhBend
 
                 Interval intrval = n.Domain;
                 // The domain start and end are added around the 1-length divisions, so both curve
-                // ends are sampled too. A curve shorter than 1 gives null here, and AddRange fails
-                // on null.
+                // ends are sampled too. A curve shorter than 1 gives null here: only its ends are
+                // sampled.
                 double[] crvVals = n.DivideByLength(1, false);  // 素材は1mm間隔でサンプルしているようだ。
 
                 List<double> values_tmp = new List<double>
                 {
                     intrval.Min
                 };
-                values_tmp.AddRange(crvVals);
+                values_tmp.AddRange(crvVals ?? new double[0]);
                 values_tmp.Add(intrval.Max);
 
                 //等分割した点を配列に登録する。
