@@ -3,7 +3,7 @@
 source "$(dirname "$0")/env.sh"
 prog="$1"; shift
 [ -n "$prog" ] || { echo "usage: $0 BendShape|MaterialEdit [file]|Viewer|Rhino document.txt"; exit 2; }
-[ -e "$ROOT/002_BendShape/bin/Debug/net48/BendShape.exe" ] && [ -e "$ROOT/stubs/RhinoCommon/Host/bin/Debug/net48/RhinoHost.exe" ] || dotnet build "$ROOT/BendShape.sln" -v q || exit 1
+[ -e "$ROOT/BendShape/bin/Debug/net48/BendShape.exe" ] && [ -e "$ROOT/stubs/RhinoCommon/Host/bin/Debug/net48/RhinoHost.exe" ] || dotnet build "$ROOT/BendShape.sln" -v q || exit 1
 args=(); for a in "$@"; do [ -e "$a" ] && a="$(realpath "$a")"; args+=("$a"); done
 case "$prog" in
 BendShape)
@@ -17,14 +17,14 @@ BendShape)
   fi
   # The installer's part: the app folder with Config, Data and Doc.
   mkdir -p ~/BendShape/Config ~/BendShape/Data ~/BendShape/Doc
-  cp -n "$ROOT/002_BendShape/Doc/"*.pdf ~/BendShape/Doc/
-  cd "$ROOT/002_BendShape/bin/Debug/net48" && on_display mono BendShape.exe "${args[@]}" ;;
+  cp -n "$ROOT/BendShape/Doc/"*.pdf ~/BendShape/Doc/
+  cd "$ROOT/BendShape/bin/Debug/net48" && on_display mono BendShape.exe "${args[@]}" ;;
 MaterialEdit)
-  cd "$ROOT/005_MaterialEdit/bin/Debug/net48" && on_display mono MaterialEdit.exe "${args[@]}" ;;
+  cd "$ROOT/MaterialEdit/bin/Debug/net48" && on_display mono MaterialEdit.exe "${args[@]}" ;;
 Viewer)
-  cd "$ROOT/002_BendShape/bin/Debug/net48/Graphics" && mono UniBendDraw.exe "${args[@]}" ;;
+  cd "$ROOT/BendShape/bin/Debug/net48/Graphics" && mono UniBendDraw.exe "${args[@]}" ;;
 Rhino)
   # The Rhino stand-in host with the plug-in; commands and prompt answers come from standard input.
-  cd "$ROOT/006_RhBend/bin/Debug/net48" && on_display mono "$ROOT/stubs/RhinoCommon/Host/bin/Debug/net48/RhinoHost.exe" RhBend.rhp "${args[@]}" ;;
+  cd "$ROOT/RhBend/bin/Debug/net48" && on_display mono "$ROOT/stubs/RhinoCommon/Host/bin/Debug/net48/RhinoHost.exe" RhBend.rhp "${args[@]}" ;;
 *) echo "unknown program: $prog"; exit 2 ;;
 esac

@@ -1,4 +1,4 @@
-// Stand-in for Unity (UnityEngine): only the members the viewer scripts in 003_part use, plus the
+// Stand-in for Unity (UnityEngine): only the members the viewer scripts in UniBendDraw use, plus the
 // host's part of calling the scripts' messages. There is no renderer: GL and GUI calls draw nothing.
 using System;
 using System.Collections.Generic;
