@@ -845,9 +845,9 @@ namespace BendData
             // radius.
             if (Segments.Count > 1)
             {
-                CCurveSegment last = Segments[0];
-                CCurveSegment last_1 = Segments[1];
-                last.Radius_CAD = last_1.Radius_CAD;
+                CCurveSegment first = Segments[0];
+                CCurveSegment second = Segments[1];
+                first.Radius_CAD = second.Radius_CAD;
             }
         }
 

@@ -165,8 +165,7 @@ namespace BendData
         /// <param name="Axis"></param>
         public void AddTable(double Radius, double Axis)
         {
-            // The pair is built as (Radius, Axis). The CSV DATA branch builds its pair as (axis,
-            // radius) instead.
+            // The pair is built as (Radius, Axis), as the CSV DATA branch builds it.
             var p = new CRadiusAxis(Radius, Axis); ;
 
             if (Radius > 0)
@@ -459,13 +458,10 @@ namespace BendData
 
                                     try
                                     {
-                                        var radius = double.Parse(t1, CultureInfo.InvariantCulture);
-                                        var axis = double.Parse(t2, CultureInfo.InvariantCulture);
-                                        // The CSV column order is POS,R, but the arguments are
-                                        // passed in the opposite order from AddTable. Any change
-                                        // to the constructor or to the column order must keep
-                                        // these two in step with SaveToCSV.
-                                        var r = new CRadiusAxis(axis, radius);
+                                        var axis = double.Parse(t1, CultureInfo.InvariantCulture);
+                                        var radius = double.Parse(t2, CultureInfo.InvariantCulture);
+                                        // The CSV column order is POS,R, as SaveToCSV writes it.
+                                        var r = new CRadiusAxis(radius, axis);
                                         t.Add(r);
 
                                     }

@@ -85,7 +85,7 @@ namespace BendShape
         /// <summary>
         /// Signature used to re-invoke the debug printers on the UI thread.
         /// </summary>
-        private delegate void __Debug(string s);
+        private delegate void PrintDebugHandler(string s);
 
         #region フォーム初期化
         public FrmMain()

@@ -108,9 +108,9 @@ namespace BendShape
             // this method rebuilds all columns first.
             if (!IsDebugMode())
             {
-                int[] warikomi = { GVF_COL_EPOS, GVF_COL_TAN_VEC, GVF_COL_PIN_POS, GVF_COL_CVEC, GVF_COL_CPOS, GVF_COL_ARC_DEG };
+                int[] geometryColumns = { GVF_COL_EPOS, GVF_COL_TAN_VEC, GVF_COL_PIN_POS, GVF_COL_CVEC, GVF_COL_CPOS, GVF_COL_ARC_DEG };
 
-                foreach (int i in warikomi)
+                foreach (int i in geometryColumns)
                 {
                     GVFigure.Columns[i].Visible = false;
                 }
@@ -1267,7 +1267,7 @@ namespace BendShape
             if (InvokeRequired)
             {
                 s = ">>" + s;
-                Invoke(new __Debug(SV_PrintDebug),
+                Invoke(new PrintDebugHandler(SV_PrintDebug),
                   new object[] { s });
                 return;
             }
@@ -1281,7 +1281,7 @@ namespace BendShape
             if (InvokeRequired)
             {
                 s = ">>" + s;
-                Invoke(new __Debug(CL_PrintDebug),
+                Invoke(new PrintDebugHandler(CL_PrintDebug),
                   new object[] { s });
                 return;
             }
@@ -1485,9 +1485,9 @@ namespace BendShape
             // ボタン押下時動作の設定
 
             // fixtureタブ内や figureタブ内の時true
-            bool isFigureMode = TabMain.SelectedTab == TPFixture;
-            bool isFixtureMode = TabMain.SelectedTab == TPFigure;
-            bool isEditMode = isFigureMode || isFixtureMode;
+            bool isFixtureMode = TabMain.SelectedTab == TPFixture;
+            bool isFigureMode = TabMain.SelectedTab == TPFigure;
+            bool isEditMode = isFixtureMode || isFigureMode;
 
             // Keys.Add and Keys.Subtract are the numeric keypad keys.
             bool isPlus_Minus_Change = e.KeyCode == Keys.Add || e.KeyCode == Keys.Subtract;
@@ -1508,13 +1508,13 @@ namespace BendShape
             }
             // F9 on TPFixture resets the fixture parameters. On TPFigure it clears the selected
             // corrections.
-            if (isFigureMode && isReset)
+            if (isFixtureMode && isReset)
             {
                 SetFixtureDefault();
                 e.Handled = true;
             }
             // figureタブ選択状態のみ
-            if (isFixtureMode)
+            if (isFigureMode)
             {
                 if (isModifyRadius)
                 {
@@ -2055,7 +2055,7 @@ namespace BendShape
         /// <summary>
         /// Holds the panel width while the viewer is hidden, so it can be restored.
         /// </summary>
-        private int _Mem_ = 500;
+        private int pnlMainWidth = 500;
         private void BtnGraphicToggle_Click(object sender, EventArgs e)
         {
             bool v = !PanelUnity.Visible;
@@ -2063,13 +2063,13 @@ namespace BendShape
             PanelUnity.Visible = v;
             if (!v)
             {
-                _Mem_ = PnlMain.Width;
+                pnlMainWidth = PnlMain.Width;
                 // With the viewer hidden, the panel takes the form width minus 50.
                 PnlMain.Width = Width - 50;
             }
             else
             {
-                PnlMain.Width = _Mem_;
+                PnlMain.Width = pnlMainWidth;
             }
         }
 

@@ -251,10 +251,10 @@ namespace RhBend
 
                     if (offset_inout_crv != null)
                     {
-                        Curve segment24 = new LineCurve(line);
+                        Curve lineCurve = new LineCurve(line);
                         // If the line crosses the guide curve more than once, the crossing closest
                         // to the spring point is used as the pin centre.
-                        if (GetNearestPoint_FromPt_IntersectPoints(spring_pt, offset_inout_crv, segment24, out Point3d nearest_pt)) //プロットしてみて異常なく求まっているのをたしかめる
+                        if (GetNearestPoint_FromPt_IntersectPoints(spring_pt, offset_inout_crv, lineCurve, out Point3d nearest_pt)) //プロットしてみて異常なく求まっているのをたしかめる
                         {
                             point.BendPinCenterPos = Utils.ToVector3D(nearest_pt);
                             Guid guid = doc.Objects.AddPoint(nearest_pt);
@@ -281,7 +281,7 @@ namespace RhBend
                                     offset_inout_crv = offsetM;
                                 }
 
-                                if (GetNearestPoint_FromPt_IntersectPoints(spring_pt, offset_inout_crv, segment24, out Point3d nearest_pt2)) //プロットしてみて異常なく求まっているのをたしかめる
+                                if (GetNearestPoint_FromPt_IntersectPoints(spring_pt, offset_inout_crv, lineCurve, out Point3d nearest_pt2)) //プロットしてみて異常なく求まっているのをたしかめる
                                 {
                                     point.BendPinCenterPos = Utils.ToVector3D(nearest_pt2);
                                     Guid guid = doc.Objects.AddPoint(nearest_pt2);

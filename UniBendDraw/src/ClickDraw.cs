@@ -265,17 +265,17 @@ public class ClickDraw : MonoBehaviour
                 PlotMark(SelIdx[1]);
             }
 
-            // The cut mark is two triangles at the cut point. p2 from GetLengthPoint is used as a
-            // direction, with one triangle along it and one along its negation.
+            // The cut mark is two triangles at the cut point, one along the direction from
+            // GetLengthPoint and one along its negation.
             if (figure.CutLength > 0)
             {
                 GL.Color(cBreakPoint);
-                Vector3D p1, p2;
-                figure.GetLengthPoint(figure.CutLength, out p1, out p2);
-                Vector3 vector1 = new Vector3((float)p1.X / 1000, 0, (float)p1.Y / 1000);
-                Vector3 vector2 = new Vector3((float)p2.X / 1000, 0, (float)p2.Y / 1000);
-                PlotMark(10f, vector1, vector2);
-                PlotMark(10f, vector1, -vector2);
+                Vector3D pos, dir;
+                figure.GetLengthPoint(figure.CutLength, out pos, out dir);
+                Vector3 vectorPos = new Vector3((float)pos.X / 1000, 0, (float)pos.Y / 1000);
+                Vector3 vectorDir = new Vector3((float)dir.X / 1000, 0, (float)dir.Y / 1000);
+                PlotMark(10f, vectorPos, vectorDir);
+                PlotMark(10f, vectorPos, -vectorDir);
             }
 
             if (isDragging)

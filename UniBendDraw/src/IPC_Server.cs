@@ -80,12 +80,12 @@ public class IPC_Server : MonoBehaviour {
             Print(s);
 
             string response = "";
-            bool isAck = false;
+            bool isError = false;
 
             string recvCmdStr = null;
             int recvCmdID = 0;
             ipcServer.GetReq(out recvCmdID, out recvCmdStr);
-            ReceiveResponse(recvCmdStr, ref response, ref isAck);
+            ReceiveResponse(recvCmdStr, ref response, ref isError);
 
             ipcServer.SetAns(recvCmdID, response);
             if (isQuit)
