@@ -419,10 +419,7 @@ namespace BendData
             }
             for (int i = 0; i < this.Count; ++i)
             {
-                CCurveSegment d1 = (CCurveSegment)this[i];
-                CCurveSegment d2 = (CCurveSegment)a[i];
-                var tmp = d1.IsEqual(d2);
-                if (!tmp)
+                if (!this[i].IsEqual(a[i]))
                 {
                     return false;
                 }

@@ -124,9 +124,7 @@ namespace BendData
 
             if (k != null)
             {
-                string val = (string)k.GetValue(subkey, default_value);
-
-                return val;
+                return (string)k.GetValue(subkey, default_value);
             }
             else
             {

@@ -67,7 +67,7 @@ namespace BendShape
         /// <summary>
         /// Chooses which FIX column (radius or length) the +/- keys and the clear key act on.
         /// </summary>
-        private FrmMain.SegmentEditMode segmentEditMode;
+        private SegmentEditMode segmentEditMode;
         private string CurrentUnityExec;
         /// <summary>
         /// Created under the current user on every start. It holds RUN_MODE, START_UNITY_FILE and

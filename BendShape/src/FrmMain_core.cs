@@ -465,13 +465,13 @@ namespace BendShape
                     segmentEditMode != SegmentEditMode.Radius)
                 {
                     GVFigure_SetSegmentEditMode(
-                        FrmMain.SegmentEditMode.Radius);
+                        SegmentEditMode.Radius);
                 }
                 if (currentCell.ColumnIndex == GVF_COL_FIX_LENGTH &&
                     segmentEditMode != SegmentEditMode.Length)
                 {
                     GVFigure_SetSegmentEditMode(
-                        FrmMain.SegmentEditMode.Length);
+                        SegmentEditMode.Length);
                 }
             }
         }
@@ -653,7 +653,7 @@ namespace BendShape
         /// yellow. In FullRowSelect, moving the current cell resets the selection, so the rows are
         /// captured first and reselected afterwards.
         /// </summary>
-        private void GVFigure_SetSegmentEditMode(FrmMain.SegmentEditMode mode)
+        private void GVFigure_SetSegmentEditMode(SegmentEditMode mode)
         {
             if (GVFigure.DataSource == null) return;
             if (GVFigure.Columns.Count == 0) return;
@@ -703,9 +703,8 @@ namespace BendShape
 
             if (rows != null)
             {
-                foreach (var i in rows)
+                foreach (DataGridViewRow row in rows)
                 {
-                    DataGridViewRow row = (DataGridViewRow)i;
                     row.Selected = true;
                 }
             }

@@ -113,9 +113,7 @@ namespace IPC_SharedMem
             char[] buff = new char[Srv_GetReqStrLen()];
             this.acc.ReadArray(ShmemPosDefine.Pos_ReqStr, buff, 0, buff.Length);
 
-            String ans = new String(buff);
-
-            return ans;
+            return new String(buff);
         }
 
         protected void Srv_SetAnsStr(String ans)
@@ -184,9 +182,7 @@ namespace IPC_SharedMem
             char[] buff = new char[Cli_GetAnsStrLen()];
             this.acc.ReadArray(ShmemPosDefine.Pos_AnsStr, buff, 0, buff.Length);
 
-            String ans = new String(buff);
-
-            return ans;
+            return new String(buff);
         }
 
         protected void LockMem()

@@ -192,7 +192,7 @@ namespace RhBend
                         if (point.Radius_CAD > 0)
                         {
                             spring_len = fig.MDim.Dp;
-                            vectorH.Rotate((double)Math.PI / 2, zAxis);  //直角を法線方向と仮定
+                            vectorH.Rotate(Math.PI / 2, zAxis);  //直角を法線方向と仮定
                             if (isInside)
                             {
                                 offset_inout_crv = offsetP1;
@@ -205,7 +205,7 @@ namespace RhBend
                         else
                         {
                             spring_len = fig.MDim.Dm;
-                            vectorH.Rotate(-(double)Math.PI / 2, zAxis); //直角を法線方向と仮定
+                            vectorH.Rotate(-Math.PI / 2, zAxis); //直角を法線方向と仮定
                             if (isInside)
                             {
                                 offset_inout_crv = offsetM1;
@@ -223,21 +223,15 @@ namespace RhBend
                         throw new Exception("曲率=0(直線)の点は計算できません。");
                     }
 
-                    Point3d spring_pt;
-                    spring_pt = new Point3d();
                     // The spring point lies spring_len behind the curve point, measured backwards
                     // along the unit tangent.
-                    spring_pt = pt - spring_len * vectorT;
+                    Point3d spring_pt = pt - spring_len * vectorT;
 
-                    Point3d line_pt_start;
-                    line_pt_start = new Point3d();
                     // The normal line runs from spring_pt + HousenExtendP·H to spring_pt +
                     // HousenExtendM·H. It only crosses a guide curve if this span is long enough,
                     // and that is why the retry makes it longer.
-                    line_pt_start = spring_pt + config.HousenExtendP * vectorH;
-                    Point3d line_pt_end;
-                    line_pt_end = new Point3d();
-                    line_pt_end = spring_pt + config.HousenExtendM * vectorH;
+                    Point3d line_pt_start = spring_pt + config.HousenExtendP * vectorH;
+                    Point3d line_pt_end = spring_pt + config.HousenExtendM * vectorH;
 
                     Line line = new Line(line_pt_start, line_pt_end);
                     {
@@ -396,8 +390,7 @@ namespace RhBend
             {
                 if (curves.Length > 0)
                 {
-                    Curve u = curves[0];
-                    return u;
+                    return curves[0];
                 }
                 return null;
             }

@@ -85,8 +85,7 @@ namespace RhBend
             if(material != null)
             {
                 {
-                    CBendMaterial.MaterialDesc desc = material.Desc;
-                    mate.Desc.CopyFrom(desc);
+                    mate.Desc.CopyFrom(material.Desc);
                     mate.SafePosition = material.SafePosition;
                     mate.PContactPosition = material.PContactPosition;
                     mate.MContactPosition = material.MContactPosition;
