@@ -86,23 +86,23 @@ namespace BendData
 
             List<CFixtureLine> a = new List<CFixtureLine>
             {
-                new CFixtureLine(1, "溝長オフセット", 0.0f,0.0f, "(未使用)全体の長さを増減します"),
+                new CFixtureLine((int)DefLine.LenOffset, "溝長オフセット", 0.0f,0.0f, "(未使用)全体の長さを増減します"),
 
-                new CFixtureLine(2, "順-鋭角化%", 0.0f,0.0f , "順曲げ：鋭角部R変更%  -100.0 ～ 100.0"),
-                new CFixtureLine(3, "順-鈍角化%", 0.0f,0.0f, "順曲げ：鈍角部R変更%  -100.0 ～ 100.0"),
-                new CFixtureLine(4, "順-巻込%", 0.0f,0.0f, "順曲げ：その他R変更%  -100.0 ～ 100.0"),
+                new CFixtureLine((int)DefLine.PEikaku, "順-鋭角化%", 0.0f,0.0f , "順曲げ：鋭角部R変更%  -100.0 ～ 100.0"),
+                new CFixtureLine((int)DefLine.PDonkaku, "順-鈍角化%", 0.0f,0.0f, "順曲げ：鈍角部R変更%  -100.0 ～ 100.0"),
+                new CFixtureLine((int)DefLine.PMakikomi, "順-巻込%", 0.0f,0.0f, "順曲げ：その他R変更%  -100.0 ～ 100.0"),
 
-                new CFixtureLine(5, "逆-鋭角化%", 0.0f,0.0f, "逆曲げ：鋭角部R変更%  -100.0 ～ 100.0"),
-                new CFixtureLine(6, "逆-鈍角化%", 0.0f,0.0f, "逆曲げ：鈍角部R変更%  -100.0 ～ 100.0"),
-                new CFixtureLine(7, "逆-巻込%", 0.0f,0.0f, "逆曲げ：その他R変更%  -100.0 ～ 100.0"),
+                new CFixtureLine((int)DefLine.MEikaku, "逆-鋭角化%", 0.0f,0.0f, "逆曲げ：鋭角部R変更%  -100.0 ～ 100.0"),
+                new CFixtureLine((int)DefLine.MDonkaku, "逆-鈍角化%", 0.0f,0.0f, "逆曲げ：鈍角部R変更%  -100.0 ～ 100.0"),
+                new CFixtureLine((int)DefLine.MMakikomi, "逆-巻込%", 0.0f,0.0f, "逆曲げ：その他R変更%  -100.0 ～ 100.0"),
 
-                new CFixtureLine(8, "鋭角設定", 30.0f,30.0f, "鋭角と判定するRmm（以下）"),
-                new CFixtureLine(9, "鈍角設定", 100.0f,100.0f, "鈍角と判定するRmm（以上）"),
+                new CFixtureLine((int)DefLine.DefEikaku, "鋭角設定", 30.0f,30.0f, "鋭角と判定するRmm（以下）"),
+                new CFixtureLine((int)DefLine.DefDonkaku, "鈍角設定", 100.0f,100.0f, "鈍角と判定するRmm（以上）"),
 
-                new CFixtureLine(10, "切断位置", 30.0f,30.0f, "切断位置を指定します"),
-                new CFixtureLine(11, "切りしろ", 0.0f,0.0f, "(未使用)終了位置の付加長さ"),
+                new CFixtureLine((int)DefLine.CutLength, "切断位置", 30.0f,30.0f, "切断位置を指定します"),
+                new CFixtureLine((int)DefLine.CutAdd, "切りしろ", 0.0f,0.0f, "(未使用)終了位置の付加長さ"),
 
-                new CFixtureLine(12, "終端反転コピー", 0.0f, 0.0f, "(未実装)終端で反転する場合は1")
+                new CFixtureLine((int)DefLine.MirrorCopy, "終端反転コピー", 0.0f, 0.0f, "(未実装)終端で反転する場合は1")
 
             };
             FixtureList.AddRange(a);

@@ -98,7 +98,7 @@ namespace BendShape
             // 一時フォルダの生成
             TempFolder = Functions.CreateAppTempFolder();
             CurrentUnityExec = BendFolder.UnityAppFileName();
-            AppRegKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\BendShape");
+            AppRegKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(CBendRegistry.AppSubKey);
 
             // プロジェクト初期化
             Project = new CBendProject();
@@ -229,7 +229,7 @@ namespace BendShape
         private void StartMemServer()
         {
             ShMemServer = new IPC_SharedMem.IPC_ShMemServer();
-            if (ShMemServer.Open("BEND_DOTNET"))
+            if (ShMemServer.Open(IPC_SharedMem.ShMem_Name.DOTNET_MEM))
             {
                 SV_PrintDebug("Open Server Memory = BEND_DOTNET");
             }

@@ -1086,7 +1086,7 @@ namespace BendShape
                 if (ShMemClient == null)
                 {
                     ShMemClient = new IPC_ShMemClient();
-                    if (ShMemClient.Open("BEND_UNITY"))
+                    if (ShMemClient.Open(ShMem_Name.UNITY_MEM))
                     {
                         TimerClientStart.Enabled = false;
                         CL_PrintDebug("Open Client Memory = BEND_UNITY");

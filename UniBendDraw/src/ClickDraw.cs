@@ -27,7 +27,7 @@ public class ClickDraw : MonoBehaviour
     private Color cBreakPoint = new Color(1, 1, 1);
 
     void Start () {
-        AppRegKey = Registry.CurrentUser.CreateSubKey(@"Software\BendShape");
+        AppRegKey = Registry.CurrentUser.CreateSubKey(CBendRegistry.AppSubKey);
         // The value is trimmed so that stray whitespace in the registry value does not turn debug
         // mode off.
         RUN_MODE = (string)AppRegKey.GetValue("RUN_MODE", RUN_MODE);

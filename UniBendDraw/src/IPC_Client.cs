@@ -23,11 +23,11 @@ public class IPC_Client : MonoBehaviour {
     {
         if (SelfCheck)
         {
-            MemName = "BEND_UNITY";
+            MemName = ShMem_Name.UNITY_MEM;
         }
         else
         {
-            MemName = "BEND_DOTNET";
+            MemName = ShMem_Name.DOTNET_MEM;
         }
         var cadPlane = GameObject.Find("CADPlane");
         ClickDrawScript = cadPlane.GetComponent<ClickDraw>();

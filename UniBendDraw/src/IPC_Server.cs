@@ -25,7 +25,7 @@ public class IPC_Server : MonoBehaviour {
         ipcServer = new IPC_ShMemServer();
         if (ipcServer != null)
         {
-            ipcServer.Open("BEND_UNITY");
+            ipcServer.Open(ShMem_Name.UNITY_MEM);
             Print("ipcServer Open:BEND_UNITY");
         }
 
