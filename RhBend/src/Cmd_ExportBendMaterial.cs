@@ -95,19 +95,19 @@ namespace RhBend
             //サンプリングデータを追加していく。
             for (int j = 0; j < curves.Length; j++)
             {
-                ObjRef p = curves[j];
+                ObjRef crvRef = curves[j];
                 // The curve's start is made consistent in Y before sampling, so sample order
                 // matches the curve's start point.
-                SKUtil.CrvDirY(doc, p, true);//始点制約
+                SKUtil.CrvDirY(doc, crvRef, true);//始点制約
 
                 //指定した曲線の情報を取り出して等分割する。
-                Curve n = p.Curve();
+                Curve crv = crvRef.Curve();
 
-                Interval intrval = n.Domain;
+                Interval intrval = crv.Domain;
                 // The domain start and end are added around the 1-length divisions, so both curve
                 // ends are sampled too. A curve shorter than 1 gives null here: only its ends are
                 // sampled.
-                double[] crvVals = n.DivideByLength(1, false);  // 素材は1mm間隔でサンプルしているようだ。
+                double[] crvVals = crv.DivideByLength(1, false);  // 素材は1mm間隔でサンプルしているようだ。
 
                 List<double> values_tmp = new List<double>
                 {
@@ -119,7 +119,7 @@ namespace RhBend
                 //等分割した点を配列に登録する。
                 foreach (double s in values_tmp)
                 {
-                    Point3d q = n.PointAt(s);
+                    Point3d q = crv.PointAt(s);
                     //素材生成のツールがXYが逆（Yが半径）を想定しているのでY,Xの順にデータを並べる。
                     mate.AddTable(q.Y, q.X);
                 }

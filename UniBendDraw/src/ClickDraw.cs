@@ -154,10 +154,10 @@ public class ClickDraw : MonoBehaviour
             int idx2 = -1;
             for (int i = 0; i < figure.Segments.Count; i++)
             {
-                var tmp = figure.Segments[i];
+                var seg = figure.Segments[i];
                 // File coordinates are divided by 1000 to get world units, so 250 becomes 0.25.
                 // The drawing and PlotMark use the same scale.
-                var p = new Vector3((float)tmp.EndPos.X / 1000, 0, (float)tmp.EndPos.Y / 1000);
+                var p = new Vector3((float)seg.EndPos.X / 1000, 0, (float)seg.EndPos.Y / 1000);
                 // The box runs between the two drag corners, so a drag in any direction selects.
                 bool in1 = (p.x >= System.Math.Min(x1.x, x2.x) && p.x <= System.Math.Max(x1.x, x2.x)
                     && p.z >= System.Math.Min(x1.z, x2.z) && p.z <= System.Math.Max(x1.z, x2.z));
@@ -231,8 +231,8 @@ public class ClickDraw : MonoBehaviour
             GL.Color(cLine);
             for (int i = 0; i < figure.Segments.Count; i++)
             {
-                var tmp = figure.Segments[i];
-                var p2 = new Vector3((float)tmp.EndPos.X / 1000, 0, (float)tmp.EndPos.Y / 1000);
+                var seg = figure.Segments[i];
+                var p2 = new Vector3((float)seg.EndPos.X / 1000, 0, (float)seg.EndPos.Y / 1000);
                 // Inside one LINE_STRIP, the vertex at each selection end is emitted twice so the
                 // colour switches exactly there. Segments from SelIdx[0] to SelIdx[1] get
                 // cSelLine.
